@@ -194,7 +194,7 @@ namespace Client
 			// A key is accepted when it appears in the digit table and its position there is below
 			// the integer value of ns; accepted keys are then replaced by their upper-case form.
 			if (cs.Contains(e.KeyChar.ToString().ToUpper()) &&
-			    numbers.ToLower().IndexOf(e.KeyChar) < (int)ns) {
+			    numbers.ToLower().IndexOf(char.ToLower(e.KeyChar)) < (int)ns) {
 				e.KeyChar = e.KeyChar.ToString().ToUpper()[0];
 				return;
 			}
