@@ -102,7 +102,7 @@ namespace Client.Common
             };
 
             var mdString = _md5(_md5(_md5(lo + x) + y + saltChars) + z).Substring(md % 8, an % 8 + 16);
-            var result = Convert.ToBase64String(Encoding.UTF8.GetBytes(text)).Replace('+', '-').Replace('/', '_').Replace('=', '.');
+            var result = Convert.ToBase64String(Encoding.UTF8.GetBytes(text)).Replace('+', '-').Replace('/', '_').TrimEnd('=');
             var cipher = string.Empty;
 
             int i, j, txtLength = result.Length, saltLength = mdString.Length, tempIndex;
@@ -174,7 +174,7 @@ namespace Client.Common
                     MathNum += 64;
                 result += chars[MathNum];
             }
-            result = result.Replace('-', '+').Replace('_', '/').Replace('.', '=');
+            result = result.Replace('-', '+').Replace('_', '/').PadRight((result.Length + 3) / 4 * 4, '=');
             result = Encoding.UTF8.GetString(Convert.FromBase64String(result));
             return result;
         }
