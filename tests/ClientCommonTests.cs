@@ -10,6 +10,7 @@ using Client.Common;
 using netDumbster.smtp;
 using Xunit;
 
+// Windows Forms and the database tests must not run in parallel with one another.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
