@@ -23,7 +23,7 @@ namespace Tests
             string cipher = CryptClass.EncryptDES("教室 room 101", "key12345");
             Assert.NotEqual("教室 room 101", cipher);
             Assert.Equal("教室 room 101", CryptClass.DecryptDES(cipher, "key12345"));
-            Assert.Equal("plain", CryptClass.EncryptDES("plain", "short"));
+            Assert.Throws<ArgumentOutOfRangeException>(() => CryptClass.EncryptDES("plain", "short"));
             Assert.Equal("", CryptClass.DecryptDES("not base64!", "key12345"));
         }
 

@@ -31,7 +31,7 @@ namespace Client.Common
             }
             catch
             {
-                return encryptString;
+                throw;
             }
         }
 

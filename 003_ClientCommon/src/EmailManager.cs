@@ -62,6 +62,11 @@ namespace Client.Common
             {
                 return ex.Message;
             }
+            finally
+            {
+                m.Dispose();
+                client.Dispose();
+            }
         }
     }
 }

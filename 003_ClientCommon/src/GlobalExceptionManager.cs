@@ -16,6 +16,7 @@ namespace Client.Common
             //友好错误提示界面
             frmGlobalException frmException = new frmGlobalException(globalException, applicationName, developerName);
             frmException.ShowDialog();
+            frmException.Dispose();
         }
     }
 }
