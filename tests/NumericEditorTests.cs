@@ -101,10 +101,12 @@ namespace Tests
             Raise(Box, "Leave", EventArgs.Empty);
             Assert.Equal(100m, editor.Value);
             raised = null;
+            Raise(Label, "MouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
             Box.Text = "5x";
             Raise(Box, "Leave", EventArgs.Empty);
             Assert.Equal(100m, editor.Value);
             Assert.Null(raised);
+            Assert.Equal("100", Label.Text);
         }
     }
 }

@@ -114,13 +114,15 @@ namespace Client
 		private void setOutString(string inString) {
 			inText.Visible = false;
 			decimal d;
-			// Text that does not parse leaves the value unchanged and raises no event; parsed
-			// input is clamped to the range before it is stored.
+			// Text that does not parse leaves the value unchanged and raises no event, and the
+			// label shows the value again; parsed input is clamped to the range before it is stored.
 			if (decimal.TryParse(inText.Text, out d)) {
 				if (d > max) d = max;
 				if (d < min) d = min;
 				val = d;
 				onValueChanged(val);
+			} else {
+				update();
 			}
 		}
 		
@@ -289,7 +291,7 @@ namespace Client
 			}
 			set {
 				this.underline = value;
-				this.Invalidate();
+				this.Invalidate(true);
 			}
 		}
 		
