@@ -85,6 +85,8 @@ namespace Tests
             Assert.Equal("9点30分", DoClassRoomConfig.GetClassRoomConfigByRoomID(2).RoomName);
             Assert.Equal(-1, DoClassRoomConfig.GetClassRoomConfigByRoomID(42).Id);
             Lists(c => c.Id, new[] { 1, 2, 3 }, 2, new[] { 2 }, DoClassRoomConfig.GetAll, DoClassRoomConfig.GetTopList, DoClassRoomConfig.GetPage, DoClassRoomConfig.GetListPage, DoClassRoomConfig.GetCount, DoClassRoomConfig.Delete);
+            Assert.True(DoClassRoomConfig.Save(new ClassRoomConfig { DaySpan = 7, StopTime = 0, RoomID = 7, ModifyDate = Day }));
+            Assert.Equal("0点00分", DoClassRoomConfig.GetClassRoomConfigByRoomID(7).RoomName);
         }
 
         private static Operate Booking(int dateKey, int roomID, int start, int end)
@@ -114,6 +116,8 @@ namespace Tests
             Assert.Equal(new[] { 2, 1, 3 }, DoOperate.GetListByRoomAndDateSpanF(20261214, 20261215, 1).Select(o => o.Id));
             Assert.Equal("8点00分", DoOperate.GetListByRoomAndDateSpanF(20261214, 20261215, 1)[2].Department);
             Lists(o => o.Id, new[] { 1, 2, 3, 4, 5 }, 1, new[] { 1, 2, 3, 5 }, DoOperate.GetAll, DoOperate.GetTopList, DoOperate.GetPage, DoOperate.GetListPage, DoOperate.GetCount, DoOperate.Delete);
+            Booking(20261217, 3, 0, 5);
+            Assert.Equal("0点00分|0点05分", DoOperate.GetListByRoomAndDateF(20261217, 3).Select(o => o.Department + "|" + o.RoomName).Single());
         }
 
         [Fact]
@@ -198,6 +202,8 @@ namespace Tests
             Assert.Equal(new object[] { 2, 7, 1730, 5, "101", Day }, new object[] { config.Id, config.DaySpan, config.StopTime, config.RoomID, config.RoomName, config.ModifyDate });
             var booking = RoundTrip(new ResOperateList("ops", new List<Operate> { new Operate { Id = 9, DateKey = 20261214, UserID = "t01", Comments = "高数", StartTime = 830, EndTime = 1000, RoomID = 5, UpdateTime = Day } })).OperateList.Single();
             Assert.Equal(new object[] { 9, 20261214, "t01", "高数", 830, 1000, 5, Day }, new object[] { booking.Id, booking.DateKey, booking.UserID, booking.Comments, booking.StartTime, booking.EndTime, booking.RoomID, booking.UpdateTime });
+            var midnight = RoundTrip(new Operate { Id = 0, DateKey = 0, StartTime = 0, EndTime = 0, RoomID = 0 });
+            Assert.Equal(new[] { 0, 0, 0, 0, 0 }, new[] { midnight.Id, midnight.DateKey, midnight.StartTime, midnight.EndTime, midnight.RoomID });
             var record = RoundTrip(new ResOperateRecord("recs", new List<OperateRecord> { new OperateRecord { Id = 4, DateKey = 20261214, UserName = "张老师", DeleteDate = Day } })).OperateRecords.Single();
             Assert.Equal(new object[] { 4, 20261214, "张老师", Day }, new object[] { record.Id, record.DateKey, record.UserName, record.DeleteDate });
             var user = RoundTrip(new ResUserList("users", new List<Users> { new Users { Id = 1, UserID = "u1", Name = "张三", IsMale = true, Enabled = true, UserLevel = 2, RegisterTime = Day, DepID = 3, Department = "物理系" } })).UserList.Single();

@@ -11,7 +11,7 @@ namespace Valnorel.Business
     public class ClassRoom
     {
         private int id = -1;
-        [ProtoMember(1)]
+        [ProtoMember(1, IsRequired = true)]
         public int Id
         {
             get { return id; }
@@ -31,7 +31,7 @@ namespace Valnorel.Business
         /// consistent.
         /// </summary>
         private int depID = -1;
-        [ProtoMember(3)]
+        [ProtoMember(3, IsRequired = true)]
         public int DepID
         {
             get { return depID; }

@@ -27,28 +27,28 @@ namespace Valnorel.Business
         {
         }
 
-        [ProtoMember(1)]
+        [ProtoMember(1, IsRequired = true)]
         public int Id
         {
             get { return id; }
             set { id = value; }
         }
 
-        [ProtoMember(2)]
+        [ProtoMember(2, IsRequired = true)]
         public int DaySpan
         {
             get { return daySpan; }
             set { daySpan = value; }
         }
 
-        [ProtoMember(3)]
+        [ProtoMember(3, IsRequired = true)]
         public int StopTime
         {
             get { return stopTime; }
             set { stopTime = value; }
         }
 
-        [ProtoMember(4)]
+        [ProtoMember(4, IsRequired = true)]
         public int RoomID
         {
             get { return roomID; }

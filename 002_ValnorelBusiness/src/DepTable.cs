@@ -10,7 +10,7 @@ namespace Valnorel.Business
     public class DepTable
     {
         private int id = -1;
-        [ProtoMember(1)]
+        [ProtoMember(1, IsRequired = true)]
         public int Id
         {
             get { return id; }

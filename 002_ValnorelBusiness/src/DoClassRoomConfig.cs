@@ -63,8 +63,8 @@ namespace Valnorel.Business
                 classRoomConfig.Id = Convert.ToInt32(reader["Id"]);
                 classRoomConfig.DaySpan = Convert.ToInt32(reader["DaySpan"]);
                 classRoomConfig.StopTime = Convert.ToInt32(reader["StopTime"]);
-                // A stop time below 10 has one digit, so Insert at Length-2 throws.
-                string stopTime = classRoomConfig.StopTime.ToString();
+                // At least three digits, so a stop time of 0 becomes "0点00分".
+                string stopTime = classRoomConfig.StopTime.ToString("000");
                 classRoomConfig.RoomName = stopTime.Insert(stopTime.Length - 2, "点") + "分";
                 classRoomConfig.RoomID = Convert.ToInt32(reader["RoomID"]);
                 classRoomConfig.ModifyDate = Convert.ToDateTime(reader["ModifyDate"]);

@@ -116,11 +116,10 @@ namespace Valnorel.Business
                     info.EndTime = Convert.ToInt32(reader["EndTime"]);
                     // Times are stored as integers of the form hours followed by two minute
                     // digits. For example, 830 becomes "8点30分" and 1430 becomes "14点30分".
-                    string start = info.StartTime.ToString();
-                    string end = info.EndTime.ToString();
-                    // Insert at Length-2 needs at least two digits. A single-digit value gives a
-                    // negative index and throws ArgumentOutOfRangeException, which skips the
-                    // finally's return but still closes the reader.
+                    // At least three digits, so a time before one o'clock such as 0 or 5 becomes
+                    // "0点00分" or "0点05分".
+                    string start = info.StartTime.ToString("000");
+                    string end = info.EndTime.ToString("000");
                     info.Department = start.Insert(start.Length-2,"点")+"分";
                     info.RoomID = Convert.ToInt32(reader["RoomID"]);
                     info.RoomName = end.Insert(end.Length-2,"点")+"分";

@@ -37,14 +37,14 @@ namespace Valnorel.Business
         {
         }
 
-        [ProtoMember(1)]
+        [ProtoMember(1, IsRequired = true)]
         public int Id
         {
             get { return id; }
             set { id = value; }
         }
 
-        [ProtoMember(2)]
+        [ProtoMember(2, IsRequired = true)]
         public int DateKey
         {
             get { return dateKey; }
@@ -72,14 +72,14 @@ namespace Valnorel.Business
             set { comments = value; }
         }
 
-        [ProtoMember(6)]
+        [ProtoMember(6, IsRequired = true)]
         public int StartTime
         {
             get { return startTime; }
             set { startTime = value; }
         }
 
-        [ProtoMember(7)]
+        [ProtoMember(7, IsRequired = true)]
         public int EndTime
         {
             get { return endTime; }
@@ -93,7 +93,7 @@ namespace Valnorel.Business
             set { department = value; }
         }
 
-        [ProtoMember(9)]
+        [ProtoMember(9, IsRequired = true)]
         public int RoomID
         {
             get { return roomID; }

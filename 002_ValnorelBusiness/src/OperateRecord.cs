@@ -11,7 +11,7 @@ namespace Valnorel.Business
     public class OperateRecord
     {
         private int id = -1;
-        [ProtoMember(1)]
+        [ProtoMember(1, IsRequired = true)]
         public int Id
         {
             get { return id; }
@@ -23,7 +23,7 @@ namespace Valnorel.Business
         /// for half past eight.
         /// </summary>
         private int startTime = -1;
-        [ProtoMember(2)]
+        [ProtoMember(2, IsRequired = true)]
         public int StartTime
         {
             get { return startTime; }
@@ -31,7 +31,7 @@ namespace Valnorel.Business
         }
 
         private int endTime = -1;
-        [ProtoMember(3)]
+        [ProtoMember(3, IsRequired = true)]
         public int EndTime
         {
             get { return endTime; }
@@ -39,14 +39,14 @@ namespace Valnorel.Business
         }
 
         private int dateKey = -1;
-        [ProtoMember(4)]
+        [ProtoMember(4, IsRequired = true)]
         public int DateKey
         {
             get { return dateKey; }
             set { dateKey = value; }
         }
         private int roomID = -1;
-        [ProtoMember(5)]
+        [ProtoMember(5, IsRequired = true)]
         public int RoomID
         {
             get { return roomID; }

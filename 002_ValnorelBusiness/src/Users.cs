@@ -29,7 +29,7 @@ namespace Valnorel.Business
         {
         }
 
-        [ProtoMember(1)]
+        [ProtoMember(1, IsRequired = true)]
         public int Id
         {
             get { return id; }
@@ -64,7 +64,7 @@ namespace Valnorel.Business
             set { declaring = value; }
         }
 
-        [ProtoMember(6)]
+        [ProtoMember(6, IsRequired = true)]
         public int Status
         {
             get { return status; }
@@ -78,7 +78,7 @@ namespace Valnorel.Business
             set { isMale = value; }
         }
 
-        [ProtoMember(8)]
+        [ProtoMember(8, IsRequired = true)]
         public int UserLevel
         {
             get { return userLevel; }
@@ -106,7 +106,7 @@ namespace Valnorel.Business
             set { lastLoginTime = value; }
         }
 
-        [ProtoMember(12)]
+        [ProtoMember(12, IsRequired = true)]
         public int DepID
         {
             get { return depID; }
