@@ -29,23 +29,23 @@ namespace Valnorel.Business
         /// </summary>
         private static OperateRecord PopulateFromReader(IDataReader reader)
         {
-            OperateRecord Operate = new OperateRecord();
+            OperateRecord operateRecord = new OperateRecord();
             if (reader.Read())
             {
-                Operate.Id = Convert.ToInt32(reader["Id"]);
-                Operate.StartTime = Convert.ToInt32(reader["StartTime"]);
-                Operate.EndTime = Convert.ToInt32(reader["EndTime"]);
-                Operate.DateKey = Convert.ToInt32(reader["DateKey"]);
-                Operate.RoomID = Convert.ToInt32(reader["RoomID"]);
-                Operate.RoomName = reader["RoomName"].ToString();
-                Operate.Department = reader["Department"].ToString();
-                Operate.UserID = reader["UserID"].ToString();
-                Operate.UserName = reader["UserName"].ToString();
+                operateRecord.Id = Convert.ToInt32(reader["Id"]);
+                operateRecord.StartTime = Convert.ToInt32(reader["StartTime"]);
+                operateRecord.EndTime = Convert.ToInt32(reader["EndTime"]);
+                operateRecord.DateKey = Convert.ToInt32(reader["DateKey"]);
+                operateRecord.RoomID = Convert.ToInt32(reader["RoomID"]);
+                operateRecord.RoomName = reader["RoomName"].ToString();
+                operateRecord.Department = reader["Department"].ToString();
+                operateRecord.UserID = reader["UserID"].ToString();
+                operateRecord.UserName = reader["UserName"].ToString();
                 // Convert.ToDateTime throws on DBNull, so a row with a null DeleteDate makes the
                 // whole read fail. The same holds for the Convert.ToInt32 columns.
-                Operate.DeleteDate = Convert.ToDateTime(reader["DeleteDate"]);
+                operateRecord.DeleteDate = Convert.ToDateTime(reader["DeleteDate"]);
             }
-            return Operate;
+            return operateRecord;
         }
 
         private static bool Create(OperateRecord operateRecord)

@@ -28,55 +28,55 @@ namespace Valnorel.Business
         /// </summary>
         private static Users PopulateFromReader(IDataReader reader)
         {
-            Users Users = new Users();
+            Users users = new Users();
             if (reader.Read())
             {
-                Users.Id = Convert.ToInt32(reader["Id"]);
-                Users.UserID = reader["UserID"].ToString();
-                Users.Name = reader["Name"].ToString();
-                Users.Password = reader["Password"].ToString();
-                Users.Declaring = reader["Declaring"].ToString();
-                Users.Status = Convert.ToInt32(reader["Status"]);
+                users.Id = Convert.ToInt32(reader["Id"]);
+                users.UserID = reader["UserID"].ToString();
+                users.Name = reader["Name"].ToString();
+                users.Password = reader["Password"].ToString();
+                users.Declaring = reader["Declaring"].ToString();
+                users.Status = Convert.ToInt32(reader["Status"]);
                 // Convert.ToBoolean and Convert.ToDateTime throw on DBNull. IsMale, Enabled,
                 // RegisterTime and LastLoginTime must therefore be non-null in every row.
-                Users.IsMale = Convert.ToBoolean(reader["IsMale"]);
-                Users.UserLevel = Convert.ToInt32(reader["UserLevel"]);
-                Users.Enabled = Convert.ToBoolean(reader["Enabled"]);
-                Users.RegisterTime = Convert.ToDateTime(reader["RegisterTime"]);
-                Users.LastLoginTime = Convert.ToDateTime(reader["LastLoginTime"]);
-                Users.DepID = Convert.ToInt32(reader["DepID"]);
-                Users.Department = reader["Department"].ToString();
+                users.IsMale = Convert.ToBoolean(reader["IsMale"]);
+                users.UserLevel = Convert.ToInt32(reader["UserLevel"]);
+                users.Enabled = Convert.ToBoolean(reader["Enabled"]);
+                users.RegisterTime = Convert.ToDateTime(reader["RegisterTime"]);
+                users.LastLoginTime = Convert.ToDateTime(reader["LastLoginTime"]);
+                users.DepID = Convert.ToInt32(reader["DepID"]);
+                users.Department = reader["Department"].ToString();
             }
-            return Users;
+            return users;
         }
 
-        private static bool Create(Users Users)
+        private static bool Create(Users users)
         {
             int newId = 0;
 
-            newId = DBUsers.Create(Users.UserID, Users.Name, Users.Password, Users.Declaring, Users.Status, Users.IsMale, Users.UserLevel, Users.Enabled, Users.RegisterTime, Users.LastLoginTime, Users.DepID, Users.Department);
+            newId = DBUsers.Create(users.UserID, users.Name, users.Password, users.Declaring, users.Status, users.IsMale, users.UserLevel, users.Enabled, users.RegisterTime, users.LastLoginTime, users.DepID, users.Department);
 
             // Id is set from the returned value even when it is zero or below.
-            Users.Id = newId;
+            users.Id = newId;
 
             return (newId > 0);
         }
 
-        private static bool Update(Users Users)
+        private static bool Update(Users users)
         {
-            return DBUsers.Update(Users.Id, Users.UserID, Users.Name, Users.Password, Users.Declaring, Users.Status, Users.IsMale, Users.UserLevel, Users.Enabled, Users.RegisterTime, Users.LastLoginTime, Users.DepID, Users.Department);
+            return DBUsers.Update(users.Id, users.UserID, users.Name, users.Password, users.Declaring, users.Status, users.IsMale, users.UserLevel, users.Enabled, users.RegisterTime, users.LastLoginTime, users.DepID, users.Department);
         }
 
-        public static bool Save(Users Users)
+        public static bool Save(Users users)
         {
             // An Id above zero updates the stored user. Anything else inserts a new one.
-            if (Users.Id > 0)
+            if (users.Id > 0)
             {
-                return Update(Users);
+                return Update(users);
             }
             else
             {
-                return Create(Users);
+                return Create(users);
             }
         }
 

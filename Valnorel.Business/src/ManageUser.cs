@@ -72,7 +72,7 @@ namespace Valnorel.Business
 			
 		private void GetManageUser(string userName)
         {
-			using(IDataReader reader = Demo.GetOne(userName))
+			using(IDataReader reader = DBManageUser.GetOne(userName))
 			{
 				PopulateFromReader(reader);
 			}
@@ -80,7 +80,7 @@ namespace Valnorel.Business
 		
 		private void GetManageUser(int id)
         {
-			using(IDataReader reader = Demo.GetOne(id))
+			using(IDataReader reader = DBManageUser.GetOne(id))
 			{
 				PopulateFromReader(reader);
 			}
@@ -102,7 +102,7 @@ namespace Valnorel.Business
         {
             int newId = 0;
 			
-			newId = Demo.Create(userName, passWord);
+			newId = DBManageUser.Create(userName, passWord);
 
 			// ID takes the returned value even when it is zero or below, so after a failed insert
 			// the next Save tries to insert again.
@@ -113,7 +113,7 @@ namespace Valnorel.Business
 		
 		private bool Update()
         {
-			return Demo.Update(iD, userName, passWord);
+			return DBManageUser.Update(iD, userName, passWord);
 		}
 		
 		
@@ -131,12 +131,12 @@ namespace Valnorel.Business
 		
 		public static bool Delete(int id)
         {
-			return Demo.Delete(id);
+			return DBManageUser.Delete(id);
 		}
 		
 		public static int GetCount()
         {
-			return Demo.GetCount();
+			return DBManageUser.GetCount();
 		}
 
         private static List<ManageUser> LoadListFromReader(IDataReader reader)
@@ -163,13 +163,13 @@ namespace Valnorel.Business
 
         public static List<ManageUser> GetTopList(int id)
         {
-			IDataReader reader = Demo.GetTopList(id);
+			IDataReader reader = DBManageUser.GetTopList(id);
 			return LoadListFromReader(reader);
 		}
 		
         public static List<ManageUser> GetAll()
         {
-			IDataReader reader = Demo.GetAll();
+			IDataReader reader = DBManageUser.GetAll();
 			return LoadListFromReader(reader);
 		}		
 
@@ -178,7 +178,7 @@ namespace Valnorel.Business
         	// This value is always replaced, because the call below must assign itemCount as an
         	// out argument.
         	itemCount = 1;
-            IDataReader reader = Demo.GetPage(pageNumber, pageSize, out itemCount);
+            IDataReader reader = DBManageUser.GetPage(pageNumber, pageSize, out itemCount);
             
             return LoadListFromReader(reader);
         }
@@ -186,7 +186,7 @@ namespace Valnorel.Business
         public static List<ManageUser> GetListPage(int pageNumber, int pageSize, int pid, out int itemCount)
         {
         	itemCount = 1;
-            IDataReader reader = Demo.GetListPage(pageNumber, pageSize, pid, out itemCount);
+            IDataReader reader = DBManageUser.GetListPage(pageNumber, pageSize, pid, out itemCount);
             
             return LoadListFromReader(reader);
         }

@@ -6,7 +6,7 @@ namespace Valnorel.Data
     /// Admin accounts (ManageUser). They have no parent, so GetListPage pages as GetPage does.
     /// Readers close their connection when they are closed.
     /// </summary>
-    public static class Demo
+    public static class DBManageUser
     {
         private const string Table = "ManageUser";
         private const string Columns = "UserName, PassWord";
