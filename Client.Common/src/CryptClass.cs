@@ -85,7 +85,7 @@ namespace Client.Common
             int an = 0;
 
             foreach (var ct in lo)
-                an += (int)ct;
+                an += ct;
             // 取用加盐MD5值片段是为了加大破解的难度 
             Func<string, string> _md5 = (o) =>
             {
@@ -129,25 +129,25 @@ namespace Client.Common
 
             int an = 0;
             foreach (var ct in lo)
-                an += (int)ct;
+                an += ct;
 
-            int mathCodeSum = 0, gLength = txt.Length, cipherPos, MathNum, nc;
-            int y, z;   // 反映射x、y、z在chars中的位置
+            int mathCodeSum = 0, gLength = txt.Length, MathNum, nc;
+            int x, y, z;   // 反映射x、y、z在chars中的位置
             char xChar, yChar, zChar;
 
             xChar = txt[an % gLength];
-            cipherPos = chars.IndexOf(xChar);
+            x = chars.IndexOf(xChar);
             txt = txt.Remove(an % gLength--, 1);
 
-            yChar = txt[cipherPos % gLength];
+            yChar = txt[x % gLength];
             y = chars.IndexOf(yChar);
-            txt = txt.Remove(cipherPos % gLength--, 1);
+            txt = txt.Remove(x % gLength--, 1);
 
             zChar = txt[y % gLength];
             z = chars.IndexOf(zChar);
             txt = txt.Remove(y % gLength--, 1);
 
-            mathCodeSum = cipherPos + y + z;
+            mathCodeSum = x + y + z;
 
             Func<string, string> _md5 = (o) =>
             {
@@ -165,11 +165,11 @@ namespace Client.Common
 
             var mdString = _md5(_md5(_md5(lo + xChar) + yChar + saltChars) + zChar).Substring(mathCodeSum % 8, an % 8 + 16);
             var result = string.Empty;
-            int i, j2; j2 = 0; nc = txt.Length; var ml = mdString.Length;
+            int i, j; j = 0; nc = txt.Length; var ml = mdString.Length;
             for (i = 0; i < nc; i++)
             {
-                j2 = j2 == ml ? 0 : j2;        // 如果盐值索引到达末端就从首字符开始
-                MathNum = chars.IndexOf(txt[i]) - mathCodeSum - mdString[j2++];
+                j = j == ml ? 0 : j;        // 如果盐值索引到达末端就从首字符开始
+                MathNum = chars.IndexOf(txt[i]) - mathCodeSum - mdString[j++];
                 while (MathNum < 0)
                     MathNum += 64;
                 result += chars[MathNum];

@@ -24,8 +24,7 @@ namespace Client.Common
             if (attch != null)
             {
                 //附件
-                Attachment attachment = attch;
-                m.Attachments.Add(attachment);
+                m.Attachments.Add(attch);
             }
 
             //邮件内容编码设置

@@ -192,10 +192,9 @@ namespace Client
 		
 		private void inText_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			string cs = numbers;
 			// A key is accepted when it appears in the digit table and its position there is below
 			// the integer value of ns; accepted keys are then replaced by their upper-case form.
-			if (cs.Contains(e.KeyChar.ToString().ToUpper()) &&
+			if (numbers.Contains(e.KeyChar.ToString().ToUpper()) &&
 			    numbers.ToLower().IndexOf(char.ToLower(e.KeyChar)) < (int)ns) {
 				e.KeyChar = e.KeyChar.ToString().ToUpper()[0];
 				return;

@@ -206,8 +206,7 @@ namespace Valnorel.Business
         {
         	using (IDataReader reader = DBUsers.GetOneByUserID(userID))
             {
-        		Users tmp = PopulateFromReader(reader);
-                return tmp;
+                return PopulateFromReader(reader);
             }
         }
     }
